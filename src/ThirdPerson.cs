@@ -105,13 +105,17 @@ public class ThirdPerson : MonoBehaviour
     }
     void Update()
     {
-        // Only a rise in money shows the animated amount. After spending, Tempmoney stays above
-        // money, so no animation plays and MoneyText is not updated here.
+        // A rise in money shows the animated amount first; a fall shows in MoneyText at once.
         if (Tempmoney < money)
         {
             AnimatedMoney.gameObject.SetActive(true);
             AnimatedMoney.text = money.ToString();
             StartCoroutine(MoneyAdd());
+            Tempmoney = money;
+        }
+        else if (Tempmoney > money)
+        {
+            MoneyText.text = money.ToString();
             Tempmoney = money;
         }
         // While the lift is running, or while walking out of it with the joystick off, the player
@@ -264,6 +268,8 @@ public class ThirdPerson : MonoBehaviour
         {
             if (collider.gameObject.CompareTag("Ride" + i))
             {
+                // Stores the index into ride[] for SlidePress; for example, tag Ride4 gives a = 3.
+                a = i - 1;
                 if (PlayerPrefs.GetInt("Ride" + i) == (i))
                 {
                     SlideBtn.SetActive(true);
@@ -273,9 +279,7 @@ public class ThirdPerson : MonoBehaviour
                     Lock.enabled = true;
                     RideOpenImage.gameObject.SetActive(true);
                     StartCoroutine(WaitT());
-                    // This text uses the a from the previous frame, because a is only updated
-                    // afterward at the bottom of this loop. Rides with no price listed leave the
-                    // text unchanged.
+                    // Rides with no price listed leave the text unchanged.
                     if (a + 1 == 2 || a + 1 == 3 || a + 1 == 14 || a + 1 == 6 || a + 1 == 7)
                     {
                         RideOpenMonetText.text = "Ride Open 80$ \n\nPress Lock Button";
@@ -289,8 +293,6 @@ public class ThirdPerson : MonoBehaviour
                         RideOpenMonetText.text = "Ride Open 120$ \n\nPress Lock Button";
                     }
                 }
-                // Stores the index into ride[] for SlidePress; for example, tag Ride4 gives a = 3.
-                a = i - 1;
             }
         }
         if (collider.gameObject.CompareTag("RidePendulum"))

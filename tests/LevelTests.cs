@@ -92,11 +92,16 @@ public class LevelTests : Frames
         Assert.False(player.SlideBtn.activeSelf);
         Assert.True(player.Lock.enabled);
         Assert.True(player.RideOpenImage.gameObject.activeSelf);
+        Assert.Contains("120$", player.RideOpenMonetText.text);
         MoveTo(player, 0, 0, 50);
         Run(0.25f);
         Assert.False(player.Lock.enabled);
         Run(2);
         Assert.False(player.RideOpenImage.gameObject.activeSelf);
+        Box("Ride2", 80, 0, 80);
+        MoveTo(player, 80, 0, 80);
+        Run(0.5f);
+        Assert.Contains("80$", player.RideOpenMonetText.text);
         Box("RidePendulum", 100, 0, 0);
         MoveTo(player, 100, 0, 0);
         Run(0.5f);
@@ -149,6 +154,27 @@ public class LevelTests : Frames
         Run(0.25f);
         Assert.True(player.SlideBtn.activeSelf);
         Assert.False(player.Lock.enabled);
+    }
+
+    [Fact]
+    public void MoneyShowsARiseAnimatedAndAFallAtOnce()
+    {
+        ThirdPerson player = Level();
+        ThirdPerson.money = 100;
+        Run(0.25f);
+        Assert.True(player.AnimatedMoney.gameObject.activeSelf);
+        Assert.Equal("100", player.AnimatedMoney.text);
+        Assert.Equal("0", player.MoneyText.text);
+        Run(1.5f);
+        Assert.False(player.AnimatedMoney.gameObject.activeSelf);
+        Assert.Equal("100", player.MoneyText.text);
+        Box("Ride2", 60, 0, 60);
+        MoveTo(player, 60, 0, 60);
+        Run(0.5f);
+        player.LockPress();
+        Run(0.25f);
+        Assert.Equal("20", player.MoneyText.text);
+        Assert.False(player.AnimatedMoney.gameObject.activeSelf);
     }
 
     [Fact]
