@@ -74,12 +74,14 @@ public class Slide : MonoBehaviour
         if (collider.gameObject.tag == "SpeedFast")
         {
             forwardSpeed = 10;
+            StopAllCoroutines();
             drops.SetActive(true);
         }
         if (collider.gameObject.tag == "SpeedMedium")
         {
             forwardSpeed = 7;
-            // Medium speed hides the drops after 2 seconds; fast speed shows them again.
+            // Medium speed hides the drops after 2 seconds, unless fast speed comes first and
+            // shows them again.
             StartCoroutine(DropStop());
         }
         if (collider.gameObject.tag == "SpeedLow")

@@ -37,6 +37,7 @@ public class ThirdPerson : MonoBehaviour
     public Text RideOpenMonetText;
     public static int money;
     int Tempmoney;
+    Coroutine rideOpenWait;
     /// <summary>
     /// a holds the ride index (tag number minus one) used by SlidePress and LockPress. The prices
     /// are checked against a + 1, which is the tag number.
@@ -232,8 +233,11 @@ public class ThirdPerson : MonoBehaviour
         if (collision.gameObject.CompareTag("Lift"))
         {
             // Re-parents the ThirdPerson found under the lift, which is this player while it is
-            // attached there.
-            collision.gameObject.GetComponentInChildren<ThirdPerson>().transform.parent = CharacterParent.transform;
+            // attached there; a contact too brief to attach it changes nothing.
+            if (transform.parent == collision.gameObject.transform)
+            {
+                collision.gameObject.GetComponentInChildren<ThirdPerson>().transform.parent = CharacterParent.transform;
+            }
         }
         if (collision.gameObject.CompareTag("Terrain"))
         {
@@ -278,7 +282,14 @@ public class ThirdPerson : MonoBehaviour
                 {
                     Lock.enabled = true;
                     RideOpenImage.gameObject.SetActive(true);
-                    StartCoroutine(WaitT());
+                    RideOpenMonetText.enabled = true;
+                    // Restarted on every frame in the trigger, so the panels hide 2 seconds after
+                    // leaving it and a not-enough-money message keeps its own 2 seconds.
+                    if (rideOpenWait != null)
+                    {
+                        StopCoroutine(rideOpenWait);
+                    }
+                    rideOpenWait = StartCoroutine(WaitT());
                     // Rides with no price listed leave the text unchanged.
                     if (a + 1 == 2 || a + 1 == 3 || a + 1 == 14 || a + 1 == 6 || a + 1 == 7)
                     {

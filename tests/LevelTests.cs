@@ -131,6 +131,10 @@ public class LevelTests : Frames
         Assert.False(player.SlideBtn.activeSelf);
         Assert.False(player.Lock.enabled);
         Assert.False(player.RideOpenMonetText.enabled);
+        Box("Ride2", 60, 0, 60);
+        MoveTo(player, 60, 0, 60);
+        Run(0.5f);
+        Assert.True(player.RideOpenMonetText.enabled);
     }
 
     [Fact]

@@ -104,6 +104,11 @@ namespace UnityEngine
             return c;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            foreach (Coroutine c in coroutines) c.done |= c.owner == owner;
+        }
+
         static MonoBehaviour[] Behaviours() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 
         internal static T[] Components<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
@@ -179,7 +184,7 @@ namespace UnityEngine
     // Goes on while its behaviour is disabled; stops when its GameObject is deactivated or destroyed.
     public class Coroutine
     {
-        readonly MonoBehaviour owner;
+        internal readonly MonoBehaviour owner;
         readonly IEnumerator routine;
         float resumeAt;
         internal bool done;

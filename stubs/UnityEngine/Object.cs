@@ -137,6 +137,10 @@ namespace UnityEngine
         // Runs the body at once up to its first yield.
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
+        public void StopCoroutine(Coroutine routine) => routine.done = true;
+
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
+
         public void InvokeRepeating(string methodName, float time, float repeatRate) => StartCoroutine(Repeat(methodName, time, repeatRate));
 
         IEnumerator Repeat(string methodName, float time, float repeatRate)
