@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// This is the player controller. It handles joystick movement, swimming, lift rides, the pool-step
 /// teleport, ride unlocking and money display. The shared state lives in static fields (money,
-/// slideCount, a, EnemySpawn).
+/// slideCount, rideIndex, EnemySpawn).
 /// </summary>
 public class ThirdPerson : MonoBehaviour 
 {
@@ -28,7 +28,7 @@ public class ThirdPerson : MonoBehaviour
     private bool waterUnder;
     private bool liftPress;
     private bool liftOut;
-    GameObject ListSpawn;
+    GameObject LiftTrigger;
     public static bool EnemySpawn;
     public Image SlideMsg, Lock,NotMoney;
     public Text MoneyText;
@@ -39,10 +39,10 @@ public class ThirdPerson : MonoBehaviour
     int Tempmoney;
     Coroutine rideOpenWait;
     /// <summary>
-    /// a holds the ride index (tag number minus one) used by SlidePress and LockPress. The prices
-    /// are checked against a + 1, which is the tag number.
+    /// rideIndex is the index into ride[] (tag number minus one) used by SlidePress and LockPress.
+    /// The prices are checked against rideIndex + 1, which is the tag number.
     /// </summary>
-    public static int a = 0;
+    public static int rideIndex = 0;
     void Start()
     {
         SlideBtn.SetActive(false);
@@ -257,7 +257,7 @@ public class ThirdPerson : MonoBehaviour
         if (collider.gameObject.CompareTag("Lift1"))
         {
             LiftBtn.SetActive(true);
-            ListSpawn = collider.gameObject;
+            LiftTrigger = collider.gameObject;
         }
         if (collider.gameObject.CompareTag("LiftOut1"))
         {
@@ -272,9 +272,9 @@ public class ThirdPerson : MonoBehaviour
         {
             if (collider.gameObject.CompareTag("Ride" + i))
             {
-                // Stores the index into ride[] for SlidePress; for example, tag Ride4 gives a = 3.
-                a = i - 1;
-                if (PlayerPrefs.GetInt("Ride" + i) == (i))
+                // Stores the index into ride[] for SlidePress; for example, tag Ride4 gives rideIndex = 3.
+                rideIndex = i - 1;
+                if (PlayerPrefs.GetInt("Ride" + i) == i)
                 {
                     SlideBtn.SetActive(true);
                 }
@@ -291,15 +291,15 @@ public class ThirdPerson : MonoBehaviour
                     }
                     rideOpenWait = StartCoroutine(WaitT());
                     // Rides with no price listed leave the text unchanged.
-                    if (a + 1 == 2 || a + 1 == 3 || a + 1 == 14 || a + 1 == 6 || a + 1 == 7)
+                    if (rideIndex + 1 == 2 || rideIndex + 1 == 3 || rideIndex + 1 == 14 || rideIndex + 1 == 6 || rideIndex + 1 == 7)
                     {
                         RideOpenMonetText.text = "Ride Open 80$ \n\nPress Lock Button";
                     }
-                    else if (a + 1 == 4 || a + 1 == 10|| a + 1 == 11 || a + 1 == 12)
+                    else if (rideIndex + 1 == 4 || rideIndex + 1 == 10|| rideIndex + 1 == 11 || rideIndex + 1 == 12)
                     {
                         RideOpenMonetText.text = "Ride Open 100$ \n\nPress Lock Button";
                     }
-                    else if (a + 1 == 8 || a + 1 == 9)
+                    else if (rideIndex + 1 == 8 || rideIndex + 1 == 9)
                     {
                         RideOpenMonetText.text = "Ride Open 120$ \n\nPress Lock Button";
                     }
@@ -310,7 +310,7 @@ public class ThirdPerson : MonoBehaviour
         {
             SlideBtn.SetActive(true);
             // Index 15 selects ride[15], the pendulum prefab.
-            a = 15;
+            rideIndex = 15;
 
         }
         if (collider.gameObject.CompareTag("Water"))
@@ -326,8 +326,8 @@ public class ThirdPerson : MonoBehaviour
             {
                 SlideBtn.SetActive(false);
                 Lock.enabled = false;
-                // Leaving a ride resets a to 0, which points back at ride[0].
-                a = 0;
+                // Leaving a ride resets rideIndex to 0, which points back at ride[0].
+                rideIndex = 0;
             }
         }
         if (collider.gameObject.CompareTag("Water"))
@@ -362,8 +362,8 @@ public class ThirdPerson : MonoBehaviour
         // lowered here.
         if (slideCount != 0)
         {
-            GameObject z = GameObject.Instantiate(ride[a], new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0)) as GameObject;
-            z.SetActive(true);
+            GameObject spawnedRide = GameObject.Instantiate(ride[rideIndex], new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
+            spawnedRide.SetActive(true);
             SlideBtn.SetActive(false);
             Lock.enabled = false;
             RideOpenMonetText.enabled = false;
@@ -431,15 +431,15 @@ public class ThirdPerson : MonoBehaviour
             gameObject.GetComponent<AudioSource>().Play();
         }
         // Starts every lift tagged "LiftPress", not only the one nearest the player.
-        GameObject[] LiftPress = GameObject.FindGameObjectsWithTag("LiftPress");
-        for (int i = 0; i < LiftPress.Length; i++)
+        GameObject[] lifts = GameObject.FindGameObjectsWithTag("LiftPress");
+        for (int i = 0; i < lifts.Length; i++)
         {
-            LiftPress[i].GetComponent<Lift>().enabled = true;
-            LiftPress[i].GetComponent<Lift>().StartCoroutine(LiftPress[i].GetComponent<Lift>().Dooropen());
+            lifts[i].GetComponent<Lift>().enabled = true;
+            lifts[i].GetComponent<Lift>().StartCoroutine(lifts[i].GetComponent<Lift>().Dooropen());
         }
         // Turns the player to face the opposite way from the lift trigger, so that walking forward
         // takes them into the car.
-        transform.rotation = Quaternion.Euler(ListSpawn.transform.eulerAngles.x, ListSpawn.transform.eulerAngles.y + 180f, ListSpawn.transform.eulerAngles.z);
+        transform.rotation = Quaternion.Euler(LiftTrigger.transform.eulerAngles.x, LiftTrigger.transform.eulerAngles.y + 180f, LiftTrigger.transform.eulerAngles.z);
         // Disabling the joystick also keeps Update in auto-walk mode after leaving the lift, until
         // the LiftOut1 trigger is left.
         Move.enabled = false;
@@ -456,14 +456,14 @@ public class ThirdPerson : MonoBehaviour
         }
         // The price tiers are 80 (rides 2, 3, 6, 7, 14), 100 (4, 10, 11, 12) and 120 (8, 9). Any
         // other ride number does nothing.
-        if (a + 1 == 2|| a + 1 == 3 || a + 1 ==14 || a + 1 == 6 || a + 1 == 7)
+        if (rideIndex + 1 == 2|| rideIndex + 1 == 3 || rideIndex + 1 ==14 || rideIndex + 1 == 6 || rideIndex + 1 == 7)
         {
             if (money >= 80)
             {
                 money -= 80;
                 Lock.enabled = false;
                 // Unlocking writes the same "RideN = N" marker that OnTriggerStay checks for.
-                PlayerPrefs.SetInt("Ride" + (a + 1), (a + 1));
+                PlayerPrefs.SetInt("Ride" + (rideIndex + 1), rideIndex + 1);
             }
             else
             {
@@ -471,13 +471,13 @@ public class ThirdPerson : MonoBehaviour
                 StartCoroutine(WaitT());
             }
         }
-        else if (a + 1 == 4 || a + 1 == 10|| a + 1 == 11 || a + 1 == 12)
+        else if (rideIndex + 1 == 4 || rideIndex + 1 == 10|| rideIndex + 1 == 11 || rideIndex + 1 == 12)
         {
             if (money >= 100)
             {
                 money -= 100;
                 Lock.enabled = false;
-                PlayerPrefs.SetInt("Ride" + (a + 1), (a + 1));
+                PlayerPrefs.SetInt("Ride" + (rideIndex + 1), rideIndex + 1);
             }
             else
             {
@@ -485,13 +485,13 @@ public class ThirdPerson : MonoBehaviour
                 StartCoroutine(WaitT());
             }
         }
-        else if (a + 1 == 8 || a + 1 == 9)
+        else if (rideIndex + 1 == 8 || rideIndex + 1 == 9)
         {
             if (money >= 120)
             {
                 money -= 120;
                 Lock.enabled = false;
-                PlayerPrefs.SetInt("Ride" + (a + 1), (a + 1));
+                PlayerPrefs.SetInt("Ride" + (rideIndex + 1), rideIndex + 1);
             }
             else
             {

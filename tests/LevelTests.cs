@@ -106,7 +106,7 @@ public class LevelTests : Frames
         MoveTo(player, 100, 0, 0);
         Run(0.5f);
         Assert.True(player.SlideBtn.activeSelf);
-        Assert.Equal(15, ThirdPerson.a);
+        Assert.Equal(15, ThirdPerson.rideIndex);
     }
 
     [Fact]
