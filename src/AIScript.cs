@@ -44,7 +44,7 @@ public class AIScript : MonoBehaviour
 
 		//Check if we are close enough to the next waypoint
 		//If we are, proceed to follow the next waypoint
-		if(time >=(wantedTime))
+		if(time >= wantedTime)
 		{
 			curWaypoint = Random.Range(0, maxwaypoint);
 			time = 0;

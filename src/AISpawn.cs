@@ -21,12 +21,12 @@ InvokeRepeating("Spawn",1,10);
 		Transform[] SpawnpointTransform =  Spawnpoint.GetComponentsInChildren<Transform>();
 		SpawnGroup = new List<Transform>();
 
-		foreach(Transform spawn_fan in SpawnpointTransform)
+		foreach(Transform spawn_Element in SpawnpointTransform)
 		{
 			// GetComponentsInChildren includes the root itself, so it is skipped.
-			if(spawn_fan != Spawnpoint.transform)
+			if(spawn_Element != Spawnpoint.transform)
 			{
-				SpawnGroup.Add(spawn_fan);
+				SpawnGroup.Add(spawn_Element);
 			}
 		}
 	}
@@ -38,9 +38,8 @@ InvokeRepeating("Spawn",1,10);
 			// Eight enemies per wave, and several may share a point.
 			for(int i = 0; i < 8; i++)
 			{
-				int Enemy_Spawn =0;
-				Enemy_Spawn = Random.Range( 0, SpawnGroup.Count);
-				Instantiate(Enemy[Random.Range(0,Enemy.Length)], SpawnGroup[Enemy_Spawn].position, Quaternion.identity);
+				int spawnIndex = Random.Range( 0, SpawnGroup.Count);
+				Instantiate(Enemy[Random.Range(0,Enemy.Length)], SpawnGroup[spawnIndex].position, Quaternion.identity);
 			}
 		}
 	}

@@ -41,7 +41,7 @@ public class CarScript : MonoBehaviour
 
 	void Update() 
 	{
-		float speed = 0f;
+		float rotAmount = 0f;
 		if(Vector3.Distance(transform.position, path[curWaypoint].position) <= minWaypointDistance)
 		{
 			curWaypoint++;	
@@ -51,8 +51,8 @@ public class CarScript : MonoBehaviour
 		Quaternion wantedRotation = Quaternion.LookRotation(path[curWaypoint].position - transform.position);
 
 		// The turn factor is the frame time, e.g. 0.016 at 60 fps, so the car turns gradually.
-		speed = Mathf.Min(1f * Time.deltaTime, 1f);
-		transform.rotation = Quaternion.Lerp(transform.rotation, wantedRotation, speed);
+		rotAmount = Mathf.Min(1f * Time.deltaTime, 1f);
+		transform.rotation = Quaternion.Lerp(transform.rotation, wantedRotation, rotAmount);
 
 	}
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class FPSDisplay : MonoBehaviour 
 {
-	float timeA;
+	float averageDeltaTime;
 
 	public Text fpsDis;
 
@@ -20,8 +20,8 @@ public class FPSDisplay : MonoBehaviour
 	void Update () 
 	{
 		// A moving average of frame time; e.g. a 0.02 s average reads 50 FPS.
-		timeA += (Time.deltaTime - timeA) * 0.1f;
-		float fps = 1 / timeA;
+		averageDeltaTime += (Time.deltaTime - averageDeltaTime) * 0.1f;
+		float fps = 1 / averageDeltaTime;
 		fpsDis.text = "FPS:" + fps.ToString();
 	}
 }

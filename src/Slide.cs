@@ -28,13 +28,13 @@ public class Slide : MonoBehaviour
 
     void GetPath()
     {
-        Transform[] idArray = pathGroup.GetComponentsInChildren<Transform>();
+        Transform[] pathTransforms = pathGroup.GetComponentsInChildren<Transform>();
         path = new List<Transform>();
-        foreach (Transform id in idArray)
+        foreach (Transform waypoint in pathTransforms)
         {
             // GetComponentsInChildren also returns the root itself, so the root is skipped. If
             // pathGroup has no children the path is empty, and Update would index past its end.
-            if (id != pathGroup.transform) { path.Add(id); }
+            if (waypoint != pathGroup.transform) { path.Add(waypoint); }
         }
         maxWaypoint = path.Count;
     }

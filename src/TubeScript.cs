@@ -33,9 +33,9 @@ public class TubeScript : MonoBehaviour
         gameObject.GetComponent<Rigidbody>().useGravity = true;
         if (Hook != null)
         {
-            GameObject z = GameObject.Instantiate(Hook, this.transform.position, Quaternion.identity) as GameObject;
+            GameObject newHook = GameObject.Instantiate(Hook, this.transform.position, Quaternion.identity);
             // The new copy hangs without gravity until something triggers it in turn.
-            z.transform.GetComponentInChildren<Rigidbody>().useGravity = false;
+            newHook.transform.GetComponentInChildren<Rigidbody>().useGravity = false;
         }
         if (SlideParent != null)
         {

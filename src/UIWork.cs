@@ -14,7 +14,7 @@ public class UIWork : MonoBehaviour
     public Image slideCount, SlideCountDark;
     public GameObject AllAiwork;
     public AudioClip BtnSound;
-    int a;
+    int gameEndStarted;
     // Start is called before the first frame update
     void Start()
     {
@@ -27,7 +27,7 @@ public class UIWork : MonoBehaviour
         GameOverMenu.SetActive(false);
         AllAiwork.SetActive(true);
         FluffyUnderware.Curvy.Examples.RigidBodySplineController.GameOver = false;
-        a = 0;
+        gameEndStarted = 0;
         SlideCountDark.enabled = true;
         slideCount.enabled = false;
 
@@ -46,11 +46,11 @@ public class UIWork : MonoBehaviour
             SlideCountDark.enabled = true;
             slideCount.enabled = false;
         }
-        // The flag a makes sure GameEnd starts only once, even though GameOver stays set.
-        if (FluffyUnderware.Curvy.Examples.RigidBodySplineController.GameOver && a==0)
+        // The flag gameEndStarted makes sure GameEnd starts only once, even though GameOver stays set.
+        if (FluffyUnderware.Curvy.Examples.RigidBodySplineController.GameOver && gameEndStarted == 0)
         {
             StartCoroutine(GameEnd());
-            a = 1;
+            gameEndStarted = 1;
         }
     }
     IEnumerator GameEnd()
